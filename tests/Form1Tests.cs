@@ -1,6 +1,7 @@
 namespace USBIODLLDemoVB.NET.Tests;
 
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,9 +19,10 @@ public class Form1Tests
 
     private static T Get<T>(Form form, string name) where T : Control => (T)form.Controls[name];
 
-    private static bool Port1ButtonsEnabled(Form form) =>
-        Get<Button>(form, "Button3").Enabled && Get<Button>(form, "Button4").Enabled
-        && Get<Button>(form, "Button6").Enabled && Get<Button>(form, "Button8").Enabled;
+    private static readonly bool[] AllEnabled = { true, true, true, true }, NoneEnabled = { false, false, false, false };
+
+    private static bool[] Port1ButtonsEnabled(Form form) =>
+        new[] { "Button3", "Button4", "Button6", "Button8" }.Select(name => Get<Button>(form, name).Enabled).ToArray();
 
     private static void RecheckBoards(Form form)
     {
@@ -42,7 +44,7 @@ public class Form1Tests
     {
         using Form1 form = Open("1");
         Assert.Equal(1m, Get<NumericUpDown>(form, "NumericUpDown1").Value);
-        Assert.True(Port1ButtonsEnabled(form));
+        Assert.Equal(AllEnabled, Port1ButtonsEnabled(form));
         Assert.False(Get<Button>(form, "Button1").Enabled);
     }
 
@@ -50,17 +52,15 @@ public class Form1Tests
     public void BoardNumberClickFollowsPluggingInAndPullingOut()
     {
         using Form1 form = Open("0");
-        Assert.False(Get<Button>(form, "Button3").Enabled || Get<Button>(form, "Button4").Enabled
-            || Get<Button>(form, "Button6").Enabled || Get<Button>(form, "Button8").Enabled);
+        Assert.Equal(NoneEnabled, Port1ButtonsEnabled(form));
         Environment.SetEnvironmentVariable("USBIO_BOARDS", "1");
         RecheckBoards(form);
         Assert.Equal(1m, Get<NumericUpDown>(form, "NumericUpDown1").Value);
-        Assert.True(Port1ButtonsEnabled(form));
+        Assert.Equal(AllEnabled, Port1ButtonsEnabled(form));
         Environment.SetEnvironmentVariable("USBIO_BOARDS", "0");
         RecheckBoards(form);
         Assert.Equal(0m, Get<NumericUpDown>(form, "NumericUpDown1").Value);
-        Assert.False(Get<Button>(form, "Button3").Enabled || Get<Button>(form, "Button4").Enabled
-            || Get<Button>(form, "Button6").Enabled || Get<Button>(form, "Button8").Enabled);
+        Assert.Equal(NoneEnabled, Port1ButtonsEnabled(form));
     }
 
     [Fact]
