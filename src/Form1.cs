@@ -198,7 +198,7 @@ public class Form1 : Form
         this.TextBox4.TextAlign = HorizontalAlignment.Right;
         this.AutoScaleBaseSize = new Size(7, 15);
         this.ClientSize = new Size(288, 260);
-        this.Controls.AddRange(new Control[19]
+        this.Controls.AddRange(new Control[]
         {
             this.TextBox4,
             this.TextBox3,
