@@ -691,7 +691,7 @@ public class Form1 : Form
     private void Button3_Click(object? sender, EventArgs e)
     {
         P1Write(ByteType.FromString(this.NumericUpDown3.Text));
-        this.TextBox4.Text = Conversion.Hex((object)this.NumericUpDown3.Text);
+        this.TextBox4.Text = Conversion.Hex(this.NumericUpDown3.Text);
     }
 
     private void NumericUpDown1_Click(object? sender, EventArgs e)
